@@ -361,7 +361,7 @@ namespace FileToSource
 
         private void GenerateButton_Click(object sender, RoutedEventArgs e)
         {
-            Dispatcher.Invoke(() => { SeeOutputButton.Visibility = Visibility.Hidden; });
+            Dispatcher.Invoke(() => { SeeOutputButton.Visibility = Visibility.Hidden; doneImage.Source = null; });
             if(!checkFlags())
             {
                 return;
@@ -408,6 +408,7 @@ namespace FileToSource
         private void onFinishgeneration()
         {
             Dispatcher.Invoke(() => { SeeOutputButton.Visibility = Visibility.Visible; });
+            doneImage.SetSource(Data.checkImage);
         }
 
         private void convertButton_Click(object sender, RoutedEventArgs e)
