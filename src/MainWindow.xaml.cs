@@ -400,9 +400,14 @@ namespace FileToSource
                 {
                     classBuilder.AddFile(flag.FileName, flag.ArrayName);
                 }
-                classBuilder.Generate();
+                if (!classBuilder.Generate())
+                    throw new IOException("Could not write " + generatedFilName);
                 onFinishgeneration();
-            });
+            }).ContinueWith(t => Dispatcher.Invoke(() =>
+            {
+                status.Text = "error!";
+                MessageBox.Show("Error generating class: " + t.Exception.InnerException.Message);
+            }), TaskContinuationOptions.OnlyOnFaulted);
         }
 
         private void onFinishgeneration()
@@ -435,9 +440,10 @@ namespace FileToSource
         private void inFileNameTxt1_TextChanged(object sender, TextChangedEventArgs e)
         {
             var txt = (TextBox)sender;
+            files[1].FileName = null;
             if(txt.Text == "" || isFileNameInvalid(txt.Text))
             {
-                txt.Background = Brushes.White;
+                txt.Background = txt.Text == "" ? Brushes.White : Brushes.LightPink;
                 return;
             }
             if(!File.Exists(txt.Text))
@@ -452,9 +458,10 @@ namespace FileToSource
         private void inFileNameTxt2_TextChanged(object sender, TextChangedEventArgs e)
         {
             var txt = (TextBox)sender;
+            files[2].FileName = null;
             if(txt.Text == "" || isFileNameInvalid(txt.Text))
             {
-                txt.Background = Brushes.White;
+                txt.Background = txt.Text == "" ? Brushes.White : Brushes.LightPink;
                 return;
             }
             if(!File.Exists(txt.Text))
@@ -469,9 +476,10 @@ namespace FileToSource
         private void inFileNameTxt3_TextChanged(object sender, TextChangedEventArgs e)
         {
             var txt = (TextBox)sender;
+            files[3].FileName = null;
             if(txt.Text == "" || isFileNameInvalid(txt.Text))
             {
-                txt.Background = Brushes.White;
+                txt.Background = txt.Text == "" ? Brushes.White : Brushes.LightPink;
                 return;
             }
             if(!File.Exists(txt.Text))
@@ -486,9 +494,10 @@ namespace FileToSource
         private void inFileNameTxt4_TextChanged(object sender, TextChangedEventArgs e)
         {
             var txt = (TextBox)sender;
+            files[4].FileName = null;
             if(txt.Text == "" || isFileNameInvalid(txt.Text))
             {
-                txt.Background = Brushes.White;
+                txt.Background = txt.Text == "" ? Brushes.White : Brushes.LightPink;
                 return;
             }
             if(!File.Exists(txt.Text))
@@ -503,9 +512,10 @@ namespace FileToSource
         private void inFileNameTxt5_TextChanged(object sender, TextChangedEventArgs e)
         {
             var txt = (TextBox)sender;
+            files[5].FileName = null;
             if(txt.Text == "" || isFileNameInvalid(txt.Text))
             {
-                txt.Background = Brushes.White;
+                txt.Background = txt.Text == "" ? Brushes.White : Brushes.LightPink;
                 return;
             }
             if(!File.Exists(txt.Text))
@@ -520,9 +530,10 @@ namespace FileToSource
         private void inFileNameTxt6_TextChanged(object sender, TextChangedEventArgs e)
         {
             var txt = (TextBox)sender;
+            files[6].FileName = null;
             if(txt.Text == "" || isFileNameInvalid(txt.Text))
             {
-                txt.Background = Brushes.White;
+                txt.Background = txt.Text == "" ? Brushes.White : Brushes.LightPink;
                 return;
             }
             if(!File.Exists(txt.Text))
@@ -537,9 +548,10 @@ namespace FileToSource
         private void inFileNameTxt7_TextChanged(object sender, TextChangedEventArgs e)
         {
             var txt = (TextBox)sender;
+            files[7].FileName = null;
             if(txt.Text == "" || isFileNameInvalid(txt.Text))
             {
-                txt.Background = Brushes.White;
+                txt.Background = txt.Text == "" ? Brushes.White : Brushes.LightPink;
                 return;
             }
             if(!File.Exists(txt.Text))
@@ -554,9 +566,10 @@ namespace FileToSource
         private void inFileNameTxt8_TextChanged(object sender, TextChangedEventArgs e)
         {
             var txt = (TextBox)sender;
+            files[8].FileName = null;
             if(txt.Text == "" || isFileNameInvalid(txt.Text))
             {
-                txt.Background = Brushes.White;
+                txt.Background = txt.Text == "" ? Brushes.White : Brushes.LightPink;
                 return;
             }
             if(!File.Exists(txt.Text))
@@ -571,6 +584,7 @@ namespace FileToSource
         private void ArrayNameTxt1_TextChanged(object sender, TextChangedEventArgs e)
         {
             var txt = (TextBox)sender;
+            files[1].ArrayName = null;
             if(txt.Text == "")
             {
                 txt.Background = Brushes.White;
@@ -588,6 +602,7 @@ namespace FileToSource
         private void ArrayNameTxt2_TextChanged(object sender, TextChangedEventArgs e)
         {
             var txt = (TextBox)sender;
+            files[2].ArrayName = null;
             if(txt.Text == "")
             {
                 txt.Background = Brushes.White;
@@ -605,6 +620,7 @@ namespace FileToSource
         private void ArrayNameTxt3_TextChanged(object sender, TextChangedEventArgs e)
         {
             var txt = (TextBox)sender;
+            files[3].ArrayName = null;
             if(txt.Text == "")
             {
                 txt.Background = Brushes.White;
@@ -622,6 +638,7 @@ namespace FileToSource
         private void ArrayNameTxt4_TextChanged(object sender, TextChangedEventArgs e)
         {
             var txt = (TextBox)sender;
+            files[4].ArrayName = null;
             if(txt.Text == "")
             {
                 txt.Background = Brushes.White;
@@ -639,6 +656,7 @@ namespace FileToSource
         private void ArrayNameTxt5_TextChanged(object sender, TextChangedEventArgs e)
         {
             var txt = (TextBox)sender;
+            files[5].ArrayName = null;
             if(txt.Text == "")
             {
                 txt.Background = Brushes.White;
@@ -656,6 +674,7 @@ namespace FileToSource
         private void ArrayNameTxt6_TextChanged(object sender, TextChangedEventArgs e)
         {
             var txt = (TextBox)sender;
+            files[6].ArrayName = null;
             if(txt.Text == "")
             {
                 txt.Background = Brushes.White;
@@ -673,6 +692,7 @@ namespace FileToSource
         private void ArrayNameTxt7_TextChanged(object sender, TextChangedEventArgs e)
         {
             var txt = (TextBox)sender;
+            files[7].ArrayName = null;
             if(txt.Text == "")
             {
                 txt.Background = Brushes.White;
@@ -690,6 +710,7 @@ namespace FileToSource
         private void ArrayNameTxt8_TextChanged(object sender, TextChangedEventArgs e)
         {
             var txt = (TextBox)sender;
+            files[8].ArrayName = null;
             if(txt.Text == "")
             {
                 txt.Background = Brushes.White;
