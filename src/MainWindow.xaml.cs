@@ -21,8 +21,8 @@ namespace FileToSource
         static string outputDir = "";
         static Dictionary<int, Flags> files = new();
         ClassBuilder classBuilder;
-        string alllowedChars = "abcdefghijklmnopqrstuvwxyz_ABCDEFGHIJKLMNOPQRSTUVWXYZ";
-        string generatedFilName = "";
+        string allowedChars = "abcdefghijklmnopqrstuvwxyz_ABCDEFGHIJKLMNOPQRSTUVWXYZ";
+        string generatedFileName = "";
 
         public MainWindow()
         {
@@ -80,7 +80,6 @@ namespace FileToSource
             try
             {
                 conf = new Settings(DEFAULT_APP_DIR);
-                var path = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
                 outputDir = conf.OutputDir;
                 outFileNameText.Text = outputDir;
                 isInternalRadio.IsChecked = conf.IsInternal;
@@ -266,7 +265,7 @@ namespace FileToSource
 			if (name == null || name == "")
 				return true;
 
-			if (!alllowedChars.ToArray().Contains(name[0]))
+			if (!allowedChars.ToArray().Contains(name[0]))
 				return true;
 			
             foreach (var flag in files.Values)
@@ -348,15 +347,15 @@ namespace FileToSource
             var filenameWithoutExtension = Path.GetFileNameWithoutExtension(filename);
             var extension = Path.GetExtension(filename);
             var path = Path.GetDirectoryName(filename);
-            var newFullPath = filenameWithoutExtension + "-kopy";
+            var newFilenameWithoutExtension = filenameWithoutExtension + "-kopy";
             var counter = 0;
             // While we find existing files, add '-kopy N' to the filename and try again
-            while (File.Exists(Path.Combine(path, Concat(newFullPath, extension))))
+            while (File.Exists(Path.Combine(path, Concat(newFilenameWithoutExtension, extension))))
             {
                 ++counter;
-                newFullPath = $"{filenameWithoutExtension}-kopy {counter}";
+                newFilenameWithoutExtension = $"{filenameWithoutExtension}-kopy {counter}";
             }
-            return Path.Combine(path, Concat(newFullPath, extension));
+            return Path.Combine(path, Concat(newFilenameWithoutExtension, extension));
         }
 
         private void GenerateButton_Click(object sender, RoutedEventArgs e)
@@ -391,8 +390,8 @@ namespace FileToSource
                     filepath = RenameToKeepDuplicates(filepath);
                 }
             }
-            generatedFilName = filepath;
-            classBuilder = new ClassBuilder(namespaceNameTxt.Text, classNameTxt.Text, generatedFilName, isInternalRadio.IsChecked == true, IsMinified.IsChecked == true);
+            generatedFileName = filepath;
+            classBuilder = new ClassBuilder(namespaceNameTxt.Text, classNameTxt.Text, generatedFileName, isInternalRadio.IsChecked == true, IsMinified.IsChecked == true);
             classBuilder.OnProgress += OnProgress;
             Task.Factory.StartNew(() =>
             {
@@ -401,8 +400,8 @@ namespace FileToSource
                     classBuilder.AddFile(flag.FileName, flag.ArrayName);
                 }
                 if (!classBuilder.Generate())
-                    throw new IOException("Could not write " + generatedFilName);
-                onFinishgeneration();
+                    throw new IOException("Could not write " + generatedFileName);
+                onFinishGeneration();
             }).ContinueWith(t => Dispatcher.Invoke(() =>
             {
                 status.Text = "error!";
@@ -410,7 +409,7 @@ namespace FileToSource
             }), TaskContinuationOptions.OnlyOnFaulted);
         }
 
-        private void onFinishgeneration()
+        private void onFinishGeneration()
         {
             Dispatcher.Invoke(() => { SeeOutputButton.Visibility = Visibility.Visible; });
             doneImage.SetSource(Data.checkImage);
@@ -733,7 +732,7 @@ namespace FileToSource
                 txt.Background = Brushes.White;
                 return;
             }
-            else if (!alllowedChars.ToArray().Contains(txt.Text[0]))
+            else if (!allowedChars.ToArray().Contains(txt.Text[0]))
             {
                 txt.Background = Brushes.LightPink;
                 return;
@@ -749,7 +748,7 @@ namespace FileToSource
                 txt.Background = Brushes.White;
                 return;
             }
-            else if (!alllowedChars.ToArray().Contains(txt.Text[0]))
+            else if (!allowedChars.ToArray().Contains(txt.Text[0]))
             {
                 txt.Background = Brushes.LightPink;
                 return;
@@ -768,7 +767,7 @@ namespace FileToSource
 
         private void SeeOutputButton_Click(object sender, RoutedEventArgs e)
         {
-            openPath(generatedFilName);
+            openPath(generatedFileName);
         }
 
         private void openPath(string filePath)
