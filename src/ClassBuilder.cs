@@ -147,17 +147,17 @@ namespace FileToSource
 
 			try
 			{
-				var st = new List<byte>();
+				var bytes = new List<byte>();
 
 				using (FileStream stream = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.Read, 16 * 1024, true))
 				{
 					while (stream.Position < stream.Length)
 					{
-						st.Add((byte)stream.ReadByte());
+						bytes.Add((byte)stream.ReadByte());
 						incrementProgress();
 					}
 				}
-				return st.ToArray();
+				return bytes.ToArray();
 			}
 			catch (Exception)
 			{
@@ -208,7 +208,7 @@ namespace FileToSource
 			}
 		}
 
-		int c = 0;
+		int stepsSinceReport = 0;
 		private void incrementProgress()
 		{
 			if (progressMax == 0)
@@ -218,10 +218,10 @@ namespace FileToSource
 
 			var progress = (progressCurrent / progressMax) * 100;
 
-			c++;
-			if (c > progressMax / 100)
+			stepsSinceReport++;
+			if (stepsSinceReport > progressMax / 100)
 			{
-				c = 0;
+				stepsSinceReport = 0;
 				Thread.Sleep(1);
 				OnProgress?.Invoke((int)progress);
 			}

@@ -32,7 +32,7 @@ namespace FileToSource
 
             if (OutputDir == "")
             {
-                fallBackToDefaultpath();
+                fallBackToDefaultPath();
                 return;
             }
             if (!Directory.Exists(OutputDir))
@@ -43,12 +43,12 @@ namespace FileToSource
                 }
                 catch
                 {
-                    fallBackToDefaultpath();
+                    fallBackToDefaultPath();
                 }
             }
         }
 
-        private void fallBackToDefaultpath()
+        private void fallBackToDefaultPath()
         {
             try
             {
@@ -71,7 +71,7 @@ namespace FileToSource
 
                     if (reader.IsStartElement())
                     {
-                        switch (reader.Name.ToString())
+                        switch (reader.Name)
                         {
                             case "OutputDir":
                                 OutputDir = reader.ReadString();
